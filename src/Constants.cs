@@ -1,0 +1,8 @@
+public class Constants
+{
+	public static bool SoundOn = true;
+	public static bool isSoundOn ()
+	{
+		return SoundOn;
+	}
+}
