@@ -176,6 +176,7 @@ public class PoliceVehicle_Behaviour : MonoBehaviour
 		Eyes.SetActive(false);
 		}
 		StartCoroutine (AlertNow ());
+		StartCoroutine (RedBlue_Icon ());
 	}
 	IEnumerator DetectPlayer()
 	{
