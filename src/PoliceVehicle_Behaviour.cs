@@ -187,9 +187,8 @@ public class PoliceVehicle_Behaviour : MonoBehaviour
 		{												
 			Alert();
 		}
-		// Polls every half second until IsAlert is set. That only happens 0.55 seconds after Alert
-		// runs.
-		if (!IsAlert) 
+		// Polls every half second until the player has been found or IsAlert is set.
+		else if (!IsAlert) 
 		{
 			StartCoroutine (DetectPlayer ());
 		}
