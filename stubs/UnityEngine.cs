@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine. Engine.Step runs one frame.
+// Stand-in for the Unity engine.
 global using Vector3 = System.Numerics.Vector3;
 using System;
 using System.Collections;

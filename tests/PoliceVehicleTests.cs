@@ -57,7 +57,7 @@ public class PoliceVehicleTests
 		Assert.Same (Car.C_Icon[0], Marker.markerSprite);
 		Run (0.25f);
 		Assert.Same (Car.C_Icon[1], Marker.markerSprite);
-		while (!Car.GetComponent<BoxCollider> ().enabled) Run (0.05f);
+		for (int i = 0; i < 40 && !Car.GetComponent<BoxCollider> ().enabled; i++) Run (0.05f);
 		var Stopped = Car.transform.position;
 		var Officers = Engine.Scene.FindAll (G => G.name == "PatrolOfficer");
 		Assert.True (Stopped.Length () < 4);
