@@ -23,7 +23,7 @@ public class Example
 		Car.Tyres = new [] { Part (x, -1), Part (x, 1) };
 		Array.ForEach (Car.Tyres, T => T.AddComponent<Animator> ());
 		Car.SittingEnemies = new [] { Part (x, 0) };
-		Car.G_Pos = new [] { Part (x, -2), Part (x, 2) };
+		Car.G_Pos = new [] { Part (x, -2), Part (x, 2), Part (x, 0) };
 		Car.Guard = new GameObject ("Guard");
 		Car.Guard.AddComponent<NavMeshAgent> ();
 		Car.Guard.AddComponent<Enemy_Behaviour> ();

@@ -4,7 +4,6 @@ using System.Collections;
 public class Enemy_Behaviour : EnemyCommonBehaviour 
 {
 	public State EnemyType;
-	// Sends the officer after the player.
 	IEnumerator Alert_Me()
 	{
 		GameObject Player = GameObject.Find ("Player");

@@ -21,7 +21,7 @@ public class PoliceVehicle_Behaviour : MonoBehaviour
 	public GameObject[] SittingEnemies;
 	public Sprite[] C_Icon;
 	bool Once=false;
-	private GameObject[] Guards=new GameObject[2];
+	private GameObject[] Guards;
 	private int Num=0;
 	public AudioClip Siren;
 	public CarState Car_State;
@@ -104,6 +104,7 @@ public class PoliceVehicle_Behaviour : MonoBehaviour
 				Horse.GetComponent<Animation> ().wrapMode = WrapMode.Once;
 				Horse.GetComponent<Animation> ().Play("horse_sniff");
 
+				Guards=new GameObject[G_Pos.Length];
 				// Spawns one alerted officer at each G_Pos point.
 				for(int i=0;i<=G_Pos.Length-1;i++)
 				{
@@ -121,7 +122,7 @@ public class PoliceVehicle_Behaviour : MonoBehaviour
 				// The car is removed 15 seconds after it stops.
 				Destroy(this.gameObject,15f);
 			}
-			if(!Once)
+			else if(!Once)
 			{
 				foreach(GameObject T in Tyres)
 				{
@@ -134,7 +135,7 @@ public class PoliceVehicle_Behaviour : MonoBehaviour
 		{
 			if(MovementPos.Length!=0)
 			{
-				if(CarNav.isActiveAndEnabled && CarNav.remainingDistance<1)
+				if(CarNav.isActiveAndEnabled && !CarNav.pathPending && CarNav.remainingDistance<1)
 				{
 					// Cycles through the waypoints and wraps to the first. With 3 waypoints the
 					// order is 0, 1, 2, 0.
@@ -155,7 +156,7 @@ public class PoliceVehicle_Behaviour : MonoBehaviour
 	}
 	void ActiveCarve()
 	{
-		this.gameObject.GetComponent<NavMeshObstacle> ().carveOnlyStationary = true;
+		this.gameObject.GetComponent<NavMeshObstacle> ().carving = true;
 	}
 	public void Alert()
 	{

@@ -115,6 +115,7 @@ public class MonoBehaviour : Behaviour
 public class NavMeshAgent : Behaviour
 {
 	public float speed = 3.5f, stoppingDistance;
+	public bool pathPending;
 	Vector3? Target;
 	public float remainingDistance => Target is Vector3 T ? Vector3.Distance (transform.position, T) : 0;
 	public void SetDestination (Vector3 target) => Target = target;
@@ -127,7 +128,7 @@ public class NavMeshAgent : Behaviour
 }
 public class NavMeshObstacle : Behaviour
 {
-	public bool carveOnlyStationary;
+	public bool carving;
 }
 public class BoxCollider : Behaviour { }
 public class Animator : Behaviour { }

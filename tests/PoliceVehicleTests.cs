@@ -60,12 +60,11 @@ public class PoliceVehicleTests
 		for (int i = 0; i < 40 && !Car.GetComponent<BoxCollider> ().enabled; i++) Run (0.05f);
 		var Stopped = Car.transform.position;
 		var Officers = Engine.Scene.FindAll (G => G.name == "PatrolOfficer");
-		Assert.True (Stopped.Length () < 4);
 		Assert.Equal (Car.G_Pos.Select (P => P.transform.position), Officers.Select (G => G.transform.position));
 		Run (0.3f);
 		var Icon = Marker.markerSprite;
 		Run (1);
-		Assert.Equal ((Stopped, Icon, false, true), (Car.transform.position, Marker.markerSprite, Car.Alert_Eyes.activeSelf, Car.Horse.GetComponent<Animation> ().IsPlaying ("horse_sniff")));
+		Assert.Equal ((true, Stopped, Icon, false, true), (Stopped.Length () < 4, Car.transform.position, Marker.markerSprite, Car.Alert_Eyes.activeSelf, Car.Horse.GetComponent<Animation> ().IsPlaying ("horse_sniff")));
 		Assert.All (Officers, G => Assert.True (G.transform.position.Length () < 7));
 		Run (13.5f);
 		Assert.Contains (Car.gameObject, Engine.Scene);
