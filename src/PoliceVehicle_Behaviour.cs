@@ -109,7 +109,7 @@ public class PoliceVehicle_Behaviour : MonoBehaviour
 				for(int i=0;i<=G_Pos.Length-1;i++)
 				{
 					
-					Guards[i] =  Instantiate(Guard,G_Pos[i].transform.position,Quaternion.identity) as GameObject;
+					Guards[i] =  Instantiate(Guard,G_Pos[i].transform.position,Quaternion.identity);
 					Guards[i].GetComponent<Enemy_Behaviour>().EnemyType=EnemyCommonBehaviour.State.Knife_Or_Rod;
 					Guards[i].GetComponent<Enemy_Behaviour>().StartCoroutine("Alert_Me");
 					Guards[i].gameObject.name="PatrolOfficer";
