@@ -142,7 +142,7 @@ public class PoliceVehicle_Behaviour : MonoBehaviour
 					if(Num+1<= MovementPos.Length-1)
 					{
 						Num=Num+1;
-						CarNav.SetDestination(MovementPos[0+Num].transform.position);
+						CarNav.SetDestination(MovementPos[Num].transform.position);
 					}
 					else
 					{
