@@ -112,7 +112,7 @@ public class PoliceVehicle_Behaviour : MonoBehaviour
 					Guards[i] =  Instantiate(Guard,G_Pos[i].transform.position,Quaternion.identity);
 					Guards[i].GetComponent<Enemy_Behaviour>().EnemyType=EnemyCommonBehaviour.State.Knife_Or_Rod;
 					Guards[i].GetComponent<Enemy_Behaviour>().StartCoroutine("Alert_Me");
-					Guards[i].gameObject.name="PatrolOfficer";
+					Guards[i].name="PatrolOfficer";
 				}
 				foreach(GameObject T in Tyres)
 				{

@@ -58,7 +58,6 @@ public class GameObject : Object
 	internal float DestroyAt = float.MaxValue;
 	public Transform transform = new ();
 	public bool activeSelf = true;
-	public GameObject gameObject => this;
 	public GameObject (string name)
 	{
 		this.name = name;
